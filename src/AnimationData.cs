@@ -15,3 +15,7 @@ public class AnimationData
 
     public string Type { get { return type == AnimationType.Custom ? customType : type.ToString(); } }
 }
+
+public enum AnimationType { Custom, Standing, MovingLeft, MovingRight, Shooting }
+
+public delegate void AnimationCallback();
