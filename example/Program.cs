@@ -71,7 +71,7 @@ public static class Program
         switch (word[0])
         {
             case "wait": Wait(float.Parse(arg)); break;
-            case "escape": Input.Press(KeyCode.Escape); Wait(0.02f); break;
+            case "escape": Input.Press(KeyCode.Escape); Time.Frame(0.02f); break;
             case "yes": Exit.YesButton(); break;
             case "no": Exit.NoButton(); break;
             case "press": Hold.OnPress(arg == "down"); break;
