@@ -17,7 +17,7 @@ public class AlienBehavior : UnitBehavior
     public Unit alien;
 
     private float _lastShotFired;
-    private float _lastTimeChangedDirection = Time.time;
+    private float _lastTimeChangedDirection;
     public int maxShooting;
 
     private void Awake()
@@ -25,6 +25,7 @@ public class AlienBehavior : UnitBehavior
         Index.Add(this);
         if (player == null ) { player = GameObject.FindGameObjectWithTag("Player").GetComponent<Unit>() ; }
         alien = GetComponent<Unit>();
+        _lastTimeChangedDirection = Time.time;
 
         if (  DifficultyManager.Instance.currentDifficulty > 20 && Random.Range(0,101) > 40 )    // Makes Aliens Invisible
         {
