@@ -11,9 +11,9 @@ public class AnimationOverrider : MonoBehaviour
     private AnimationData _currentAnimation;
     private Transform _transform;
     public bool enabled, mirroring;
-	public CustomAnimator animoverriding;
+	public CustomAnimator customAnimator;
 
-	int oint = 0;
+	int _overridden = 0;
 	public UnitState state;
 	public AnimationOverrider test;
 
@@ -24,18 +24,18 @@ public class AnimationOverrider : MonoBehaviour
         _transform = gameObject.transform;
         _animation = GetComponent<tk2dSpriteAnimator>();
         _animationOverrides = new List<AnimationData>();
-		animoverriding = GetComponent<CustomAnimator>();
+		customAnimator = GetComponent<CustomAnimator>();
     }
 
 	public void Overwritten() {
-		for ( int ghost = 0; ghost < 5; ghost++) {
-			animoverriding.AddAnimationOverride( animations[ghost] );
+		for ( int i = 0; i < 5; i++) {
+			customAnimator.AddAnimationOverride( animations[i] );
 		}
 	}
 
 	public void Removed() {
-		for (int ghost = 0; ghost < 5; ghost++ ) {
-			animoverriding.RemoveAnimationOverride( animations[ghost].Type );
+		for (int i = 0; i < 5; i++ ) {
+			customAnimator.RemoveAnimationOverride( animations[i].Type );
 		}
 
 	}
@@ -43,14 +43,14 @@ public class AnimationOverrider : MonoBehaviour
 
     private void Update()
     {
-		if ( LevelManager.Instance.ghostmode && oint == 0 ) {
+		if ( LevelManager.Instance.ghostmode && _overridden == 0 ) {
 			Overwritten();
-			oint =1;
+			_overridden =1;
 			}
 
-		if ( !LevelManager.Instance.ghostmode && oint == 1) {
+		if ( !LevelManager.Instance.ghostmode && _overridden == 1) {
 			Removed();
-			oint = 0;
+			_overridden = 0;
 
 		}
 		
