@@ -29,11 +29,11 @@ public class AlienBehavior : UnitBehavior
 
         if (  DifficultyManager.Instance.currentDifficulty > 20 && Random.Range(0,101) > 40 )    // Makes Aliens Invisible
         {
-            var splane = GetComponent<tk2dSprite>();
-            Color temp = splane.color;
-            temp.a = 0.0f;
+            var sprite = GetComponent<tk2dSprite>();
+            Color color = sprite.color;
+            color.a = 0.0f;
 
-            splane.color = temp;
+            sprite.color = color;
         }
 
         Move();
