@@ -19,7 +19,7 @@ public class RewindUnit : MonoBehaviour
         _rewManager = RewindManager.RewindObj;
         _rewManager.GetComponent<RewindManager>().RewUnits.Add(gameObject);
         InitObj();
-        StartCoroutine(Yield());
+        StartCoroutine(Record());
     }
 
     public void InitObj()
@@ -152,7 +152,7 @@ public class RewindUnit : MonoBehaviour
         if (gameObject.GetComponent<AudioSource>() != null) { audio.pitch = 0;  }
     }
 
-    private IEnumerator Yield()
+    private IEnumerator Record()
     {
         while (true)
         {
