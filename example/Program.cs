@@ -15,7 +15,7 @@ public static class Program
     public static GameObject AbortMenu;
     public static dynamic Exit;
 
-    static T Add<T>(string name) where T : Component, new() { return new GameObject(name).AddComponent<T>(); }
+    static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
     static AnimationData[] Clips(string prefix)
     {
